@@ -11,7 +11,7 @@ namespace MAUserInterface
 {
     /// <summary>
     /// Panel that edits a FourBarMechanism. The num1–num6 fields always hold lengths in
-    /// Inversion.One order, and the model receives them rotated according to the selected
+    /// Inversion.First order, and the model receives them rotated according to the selected
     /// inversion.
     /// </summary>
     public class FourBarMechanismControl : MAUserControl
@@ -94,19 +94,23 @@ namespace MAUserInterface
 
         /// <summary>
         /// Setting num*.Value here raises ValueChanged, which runs UpdateValues and writes the
-        /// values back into the model. Fields are refreshed only for Inversion.One, so under other
+        /// values back into the model. Fields are refreshed only for Inversion.First, so under other
         /// inversions they keep the unrotated lengths the user entered.
         /// </summary>
         private void PopulateControls()
         {
-            if (mechanism.Inversion == Inversion.One)
+            if (mechanism.Inversion == Inversion.First)
             {
-                num1.Value = (decimal) mechanism.Length1;
-                num2.Value = (decimal) mechanism.Length2;
-                num3.Value = (decimal) mechanism.Length3;
-                num4.Value = (decimal) mechanism.Length4;
-                num5.Value = (decimal) mechanism.Length5;
-                num6.Value = (decimal) mechanism.Length6;
+                // Each assignment writes all six fields back, so the model's lengths are read
+                // before the first one is set.
+                decimal[] lengths = { (decimal) mechanism.Length1, (decimal) mechanism.Length2, (decimal) mechanism.Length3,
+                                      (decimal) mechanism.Length4, (decimal) mechanism.Length5, (decimal) mechanism.Length6 };
+                num1.Value = lengths[0];
+                num2.Value = lengths[1];
+                num3.Value = lengths[2];
+                num4.Value = lengths[3];
+                num5.Value = lengths[4];
+                num6.Value = lengths[5];
                 rotationNumber.Value = (decimal) mechanism.Rotations;
             }
             //Populate Controls
@@ -124,7 +128,7 @@ namespace MAUserInterface
             mechanism.Inversion = i;
             switch (i)
             {
-                case Inversion.One:
+                case Inversion.First:
                     mechanism.Length1 = (double)num1.Value;
                     mechanism.Length2 = (double)num2.Value;
                     mechanism.Length3 = (double)num3.Value;
@@ -133,9 +137,9 @@ namespace MAUserInterface
                     mechanism.Length6 = (double)num6.Value;
                     mechanism.Rotations = (int)rotationNumber.Value;
                     break;
-                // Each inversion rotates which field becomes ground. For example, with Two,
+                // Each inversion rotates which field becomes ground. For example, with Second,
                 // Length1 = num2 and Length4 = num1. L5, L6 and Rotations are never rotated.
-                case Inversion.Two:
+                case Inversion.Second:
                     mechanism.Length1 = (double)num2.Value;
                     mechanism.Length2 = (double)num3.Value;
                     mechanism.Length3 = (double)num4.Value;
@@ -144,7 +148,7 @@ namespace MAUserInterface
                     mechanism.Length6 = (double)num6.Value;
                     mechanism.Rotations = (int)rotationNumber.Value;
                     break;
-                case Inversion.Three:
+                case Inversion.Third:
                     mechanism.Length1 = (double)num3.Value;
                     mechanism.Length2 = (double)num4.Value;
                     mechanism.Length3 = (double)num1.Value;
@@ -153,7 +157,7 @@ namespace MAUserInterface
                     mechanism.Length6 = (double)num6.Value;
                     mechanism.Rotations = (int)rotationNumber.Value;
                     break;
-                case Inversion.Four:
+                case Inversion.Fourth:
                     mechanism.Length1 = (double)num4.Value;
                     mechanism.Length2 = (double)num3.Value;
                     mechanism.Length3 = (double)num2.Value;
@@ -230,11 +234,8 @@ namespace MAUserInterface
                                                                "Warning :" + "\n" + "One of the lengths" + "\n" +"is too long",
                                                                Color.Red);
                 }
-                else
-                {
-                    mainForm.MechanismForm.UpdateOutputMessage("FOURBAR MECHANISM",Color.Black);
-                }
-                if (mechanism.variable == 1)
+                // Otherwise the loop closes, and the message says whether it is Grashof.
+                else if (mechanism.variable == 1)
                     mainForm.MechanismForm.UpdateOutputMessage("FOURBAR\nGRASHOF",
                                                                Color.Black);
                 else

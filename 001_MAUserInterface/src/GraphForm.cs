@@ -9,6 +9,7 @@ using MAModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
+using System.Globalization;
 
 /*This is for the graph form which allows user to create any plot desired*/
 namespace MAUserInterface
@@ -128,6 +129,34 @@ namespace MAUserInterface
                 output = '"' + _string.Replace("\"", "\"\"") + '"';
             }
             return output;
+        }
+
+        /// <summary>
+        /// Writes the plotted curves to m_CSVWriter: a header line, then one line per frame with
+        /// the time and each curve's value there.
+        /// </summary>
+        private void WriteCSVtoStream()
+        {
+            List<MAGraphPlot> plots = plotCurveDictionary.Keys.ToList();
+            m_CSVWriter.WriteLine("Time," + string.Join(",", plots.Select(p => CheckCSVString(p.GraphPlotProperty.Name))));
+
+            double timeStep = MAGlobalClass.ActiveMechanism.TimeSpan / MAGlobalClass.ActiveMechanism.NoOfSteps;
+            int rows = plots.Max(p => p.PointPairList.Count);
+            for (int i = 0; i < rows; i++)
+            {
+                // A curve with fewer points leaves its later fields empty.
+                IEnumerable<string> values = plots.Select(p => i < p.PointPairList.Count ? p.PointPairList[i].Y.ToString(CultureInfo.InvariantCulture) : "");
+                m_CSVWriter.WriteLine((i * timeStep).ToString(CultureInfo.InvariantCulture) + "," + string.Join(",", values));
+            }
+        }
+
+        /// <summary>
+        /// Tooltip for the point under the mouse: the curve's name, its time and its value.
+        /// </summary>
+        private string zgControl_PointValueEvent(ZedGraphControl sender, GraphPane pane, CurveItem curve, int iPt)
+        {
+            PointPair point = curve[iPt];
+            return curve.Label.Text + "\nTime: " + point.X.ToString("0.###") + " s\nValue: " + point.Y.ToString("0.####");
         }
 
         #region Methods

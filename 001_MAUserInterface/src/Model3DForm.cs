@@ -31,8 +31,8 @@ namespace MAUserInterface
 
         public double zoomlevel = 1.0;
         public int view = 1;
-        public Boolean Pan = true;
-        public Boolean Orbit = false;
+        public bool Pan = true;
+        public bool Orbit = false;
 
         private const float ZoomSenstivity = 0.96f;
 
@@ -206,8 +206,46 @@ namespace MAUserInterface
             world.Rotationy = 0;
         }
 
+        /// <summary>
+        /// Asks for a file name and saves what the view shows there as a PNG image.
+        /// </summary>
         public void SaveViewAsImage()
         {
+            using (SaveFileDialog dialog = new SaveFileDialog())
+            {
+                dialog.Filter = "PNG image (*.png)|*.png";
+                if (dialog.ShowDialog() == DialogResult.OK)
+                {
+                    SaveViewAsImage(dialog.FileName);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Renders the scene and reads it back from the back buffer before the swap. OpenGL gives
+        /// the rows bottom up, so the bitmap is flipped.
+        /// </summary>
+        internal void SaveViewAsImage(string _fileName)
+        {
+            world.zoomlevel = zoomlevel;
+            world.RenderScene();
+            using (Bitmap image = new Bitmap(glControl.Width, glControl.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb))
+            {
+                System.Drawing.Imaging.BitmapData data = image.LockBits(new Rectangle(0, 0, image.Width, image.Height),
+                    System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                // Bitmap rows are padded to four bytes, as OpenGL packs them by default.
+                GL.PixelStore(PixelStoreParameter.PackAlignment, 4);
+                GL.ReadPixels(0, 0, image.Width, image.Height, OpenTK.Graphics.OpenGL.PixelFormat.Bgr, PixelType.UnsignedByte, data.Scan0);
+                image.UnlockBits(data);
+                image.RotateFlip(RotateFlipType.RotateNoneFlipY);
+                image.Save(_fileName, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            glControl.SwapBuffers();
+        }
+
+        private void saveAsImage_Click(object sender, EventArgs e)
+        {
+            SaveViewAsImage();
         }
 
         #region Windows Form Designer generated code
@@ -248,6 +286,7 @@ namespace MAUserInterface
             this.glControl.Size = new System.Drawing.Size(475, 284);
             this.glControl.TabIndex = 0;
             this.glControl.VSync = false;
+            this.glControl.ContextMenuStrip = this.glControlContextMenu;
             this.glControl.Load += new System.EventHandler(this.onGLLoad);
             this.glControl.Paint += new System.Windows.Forms.PaintEventHandler(this.onGLPaint);
             this.glControl.MouseDown += new System.Windows.Forms.MouseEventHandler(this.glControl_MouseDown);
@@ -268,6 +307,7 @@ namespace MAUserInterface
             this.saveAsImage.Name = "saveAsImage";
             this.saveAsImage.Size = new System.Drawing.Size(200, 24);
             this.saveAsImage.Text = "Save View As Image";
+            this.saveAsImage.Click += new System.EventHandler(this.saveAsImage_Click);
             // 
             // Model3DForm
             // 

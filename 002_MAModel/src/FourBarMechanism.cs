@@ -48,6 +48,13 @@ namespace MAModel
         protected int config = 1;
         public int Config { get { return config; } set { config = value; } }
 
+        /// <summary>
+        /// Takes +1 or -1 and picks which side of link 3 the coupler point, its trace and the
+        /// coupler plate lie on.
+        /// </summary>
+        protected int couplerDirection = 1;
+        public int CouplerDirection { get { return couplerDirection; } set { couplerDirection = value; } }
+
         public int Rotations { get { return inputRotations; } set { inputRotations = value; } }
 
         protected MAPart link1;
@@ -220,7 +227,8 @@ namespace MAModel
 
                     //create coupler shapes
                     MACouplerShape coupler = new MACouplerShape(length3 * 1000.0, length5 * 1000.0, length6 * 1000.0, 10);
-                    coupler.Transf = Matrix4d.Identity;
+                    // A mirror across link 3 puts the plate on the side CouplerDirection picks.
+                    coupler.Transf = Matrix4d.Scale(couplerDirection, 1.0, 1.0);
                     _link.ShapesList.Add(coupler);
                     break;
             }
@@ -353,8 +361,9 @@ namespace MAModel
 
             // This is the fixed angle inside the coupler triangle at joint2, between the Link 3
             // side and the length5 side, from the law of cosines. It is NaN if the three lengths
-            // cannot form a triangle.
-            double angle = Math.Acos((-length6 * length6 + length3 * length3 + length5 * length5) / (2.0 * length5 * length3));
+            // cannot form a triangle. Its sign follows CouplerDirection, the side of link 3 the
+            // coupler point lies on.
+            double angle = couplerDirection * Math.Acos((-length6 * length6 + length3 * length3 + length5 * length5) / (2.0 * length5 * length3));
 
             for (int i = 0; i < inputJoint.JointValueList.Count; i++)
             {

@@ -124,4 +124,15 @@ namespace MAModel
         SimpleGearTrain,
         CompoundGearTrain
     };
+
+    /// <summary>
+    /// Six-bar variants.
+    /// </summary>
+    public enum SixBar2Variants
+    {
+        WattI,
+        WattII,
+        StephensonI,
+        StephensonIII
+    };
 }

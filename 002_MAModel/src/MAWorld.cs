@@ -76,6 +76,9 @@ namespace MAModel
             // model units map to screen pixels. A 800x600 window gives x from -400 to 400 and y
             // from -300 to 300.
             GL.Ortho(-_w * 0.5, _w * 0.5, -_h * 0.5, _h * 0.5, -5000, 5000);
+            // Back to the modelview, so a part's display list compiled later (MAPart resets the
+            // current matrix first) leaves this projection as it is.
+            GL.MatrixMode(MatrixMode.Modelview);
         }
         public void OnResize(int width, int height)
         {
@@ -117,6 +120,8 @@ namespace MAModel
                 OpenTK.Vector3 up = new OpenTK.Vector3(0, 1.0f, 0);
                 GL.Clear(ClearBufferMask.ColorBufferBit | ClearBufferMask.DepthBufferBit);
                 GL.MatrixMode(MatrixMode.Modelview);
+                // Matched by the PopMatrix at the end of the scene.
+                GL.PushMatrix();
 
                 Matrix4d lookAtMatrix = Matrix4d.LookAt(camera.X, camera.Y, camera.Z, target.X, target.Y, target.Z, up.X, up.Y, up.Z);
                 GL.LoadMatrix(ref lookAtMatrix);
