@@ -3,7 +3,7 @@ using MAModel;
 using OpenTK;
 using Xunit;
 
-namespace MechAnalyzer.Tests
+namespace MATests
 {
     /// <summary>
     /// Joints in order: pinion (input), carrier, left axle, right axle, spider. The set has a

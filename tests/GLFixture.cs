@@ -7,7 +7,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-namespace MechAnalyzer.Tests
+namespace MATests
 {
     /// <summary>
     /// Owns one STA thread with a hidden form whose GLControl holds a current GL context. Every

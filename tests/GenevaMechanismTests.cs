@@ -3,7 +3,7 @@ using MAModel;
 using OpenTK;
 using Xunit;
 
-namespace MechAnalyzer.Tests
+namespace MATests
 {
     [Collection("GL")]
     public class GenevaMechanismTests

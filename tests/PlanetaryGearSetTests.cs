@@ -1,7 +1,7 @@
 using MAModel;
 using Xunit;
 
-namespace MechAnalyzer.Tests
+namespace MATests
 {
     [Collection("GL")]
     public class PlanetaryGearSetTests

@@ -101,17 +101,18 @@ namespace MAUserInterface
         {
             if (mechanism.Inversion == Inversion.First)
             {
-                // Each assignment writes all six fields back, so the model's lengths are read
+                // Each assignment writes all the fields back, so the model's values are read
                 // before the first one is set.
                 decimal[] lengths = { (decimal) mechanism.Length1, (decimal) mechanism.Length2, (decimal) mechanism.Length3,
                                       (decimal) mechanism.Length4, (decimal) mechanism.Length5, (decimal) mechanism.Length6 };
+                decimal rotations = mechanism.Rotations;
                 num1.Value = lengths[0];
                 num2.Value = lengths[1];
                 num3.Value = lengths[2];
                 num4.Value = lengths[3];
                 num5.Value = lengths[4];
                 num6.Value = lengths[5];
-                rotationNumber.Value = (decimal) mechanism.Rotations;
+                rotationNumber.Value = rotations;
             }
             //Populate Controls
 

@@ -145,8 +145,8 @@ namespace MAUserInterface
             for (int i = 0; i < rows; i++)
             {
                 // A curve with fewer points leaves its later fields empty.
-                IEnumerable<string> values = plots.Select(p => i < p.PointPairList.Count ? p.PointPairList[i].Y.ToString(CultureInfo.InvariantCulture) : "");
-                m_CSVWriter.WriteLine((i * timeStep).ToString(CultureInfo.InvariantCulture) + "," + string.Join(",", values));
+                IEnumerable<string> values = plots.Select(p => i < p.PointPairList.Count ? p.PointPairList[i].Y.ToString("R", CultureInfo.InvariantCulture) : "");
+                m_CSVWriter.WriteLine((i * timeStep).ToString("R", CultureInfo.InvariantCulture) + "," + string.Join(",", values));
             }
         }
 

@@ -101,11 +101,6 @@ namespace MAModel
         /// </summary>
         public override void UpdateMechanism()
         {
-            // With fewer than three slots the driven pivot lies on or inside the pin's circle.
-            if (segments < 3)
-            {
-                segments = 3;
-            }
             PopulateLinksShape();
             DetermineInputJointRange();
             ComputeSimData();

@@ -36,12 +36,14 @@ namespace MAUserInterface.MADisplay
             split.Orientation = Orientation.Horizontal;
 
             treeView = new TreeView();
+            treeView.Name = "treeView";
             treeView.Dock = DockStyle.Fill;
             treeView.CheckBoxes = true;
             treeView.AfterSelect += treeView_AfterSelect;
             treeView.AfterCheck += treeView_AfterCheck;
 
             propertyGrid = new PropertyGrid();
+            propertyGrid.Name = "propertyGrid";
             propertyGrid.Dock = DockStyle.Fill;
             propertyGrid.PropertyValueChanged += propertyGrid_PropertyValueChanged;
 
