@@ -102,6 +102,22 @@ namespace MATests
         }
 
         [Fact]
+        public void AnEditIsRunOverTheInputRangeOfItsOwnValues()
+        {
+            gl.Run(() =>
+            {
+                using (MechAnalyzer window = ProgramWindow.Open())
+                {
+                    MAAssembly mech = MAGlobalClass.ActiveMechanism;
+                    ProgramWindow.Find<NumericUpDown>(window, "num4").Value = 0.3m;
+                    Assert.NotEqual(0.0, mech.InputJoint.JointValueMin);
+                    Assert.Equal(mech.InputJoint.JointValueMin, mech.InputJoint.JointValueList.First(), 9);
+                    Assert.DoesNotContain(mech.JointsList[1].JointValueList, double.IsNaN);
+                }
+            });
+        }
+
+        [Fact]
         public void SpecialLinkageKeepsItsOwnLengthsAndRotationsWhenThePanelShowsThem()
         {
             gl.Run(() =>

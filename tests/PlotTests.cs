@@ -60,6 +60,26 @@ namespace MATests
         }
 
         [Fact]
+        public void TheValueAxisFitsTheCurvesAgainAfterTheyShrink()
+        {
+            gl.Run(() =>
+            {
+                using (MechAnalyzer window = ProgramWindow.Open())
+                {
+                    ZedGraphControl graph = ProgramWindow.Find<ZedGraphControl>(window, "zgControl");
+                    ProgramWindow.Find<TreeView>(window, "treeView").Nodes[0].Nodes[1].Nodes[0].Checked = true;
+                    double max = graph.GraphPane.YAxis.Scale.Max;
+
+                    NumericUpDown rotations = ProgramWindow.Find<NumericUpDown>(window, "rotationNumber");
+                    rotations.Value = 3;
+                    Assert.True(graph.GraphPane.YAxis.Scale.Max > max);
+                    rotations.Value = 1;
+                    Assert.Equal(max, graph.GraphPane.YAxis.Scale.Max);
+                }
+            });
+        }
+
+        [Fact]
         public void ExportDataAsCsvWritesEachFramesTimeAndPlottedValues()
         {
             gl.Run(() =>

@@ -5,7 +5,8 @@ using ZedGraph;
 namespace MAUserInterface
 {
     /// <summary>
-    /// Kind of plot; a gear mechanism's plots are gear graphs.
+    /// Kind of plot: a joint graph is a value against time in seconds, as every plot of the
+    /// browser is; GraphForm titles a gear graph's axes "XAxis" and "YAxis".
     /// </summary>
     public enum GraphType
     {

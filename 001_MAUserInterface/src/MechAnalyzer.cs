@@ -159,9 +159,6 @@ namespace MAUserInterface
             MAGlobalClass.TraceStartFrame = 0;
 
             MAAssembly mechanism = _create();
-            // A mechanism finds its input joint's range only at the end of a run, so it runs once
-            // more to move over that range.
-            mechanism.UpdateMechanism();
             mechanism.CurrentFrame = 0;
             MAGlobalClass.ActiveMechanism = mechanism;
             browserForm.ClearControlsForNewSimulation();
@@ -173,8 +170,10 @@ namespace MAUserInterface
                 mechanismForm.UpdateOutputMessage(mechanism.Name, Color.Black);
             }
 
-            CentreView(mechanism);
             MechanismChanged();
+            // Centred on the placements of MechanismChanged's run, over the right input range.
+            CentreView(mechanism);
+            model3DForm.UpdateWorld();
         }
 
         private MAUserControl CreatePanel(MAAssembly _mechanism)
@@ -227,9 +226,14 @@ namespace MAUserInterface
         public void MechanismChanged()
         {
             MAAssembly mechanism = MAGlobalClass.ActiveMechanism;
+            // A mechanism finds its input joint's range only at the end of a run, so it runs once
+            // more to move over that range.
+            mechanism.UpdateMechanism();
             mechanism.CurrentFrame = Math.Min(mechanism.CurrentFrame, mechanism.NoOfSteps);
             frameBar.Maximum = mechanism.NoOfSteps;
             frameBar.Value = mechanism.CurrentFrame;
+            // The old indicator spans the old Y range: it takes no part in the curves' rescaling.
+            graphForm.RemoveTimeIndicator();
             browserForm.UpdatePlots();
             graphForm.DrawTimeIndicator();
             model3DForm.UpdateWorld();

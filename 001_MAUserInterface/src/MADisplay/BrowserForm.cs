@@ -134,10 +134,8 @@ namespace MAUserInterface.MADisplay
             }
             else if (e.Node.Checked && !plots.ContainsKey(joint))
             {
-                MAAssembly mechanism = MAGlobalClass.ActiveMechanism;
                 plot = new MAGraphPlot();
-                plot.GraphType = mechanism is GearMechanism || mechanism is PlanetaryGearSet || mechanism is DifferentialGearSet
-                                 ? GraphType.GearGraph : GraphType.JointGraph;
+                plot.GraphType = GraphType.JointGraph;
                 plot.GraphPlotProperty = new GraphPlotProperty();
                 plot.GraphPlotProperty.Name = joint.Name;
                 plot.GraphPlotProperty.Color = plotColors[plotCount % plotColors.Length];

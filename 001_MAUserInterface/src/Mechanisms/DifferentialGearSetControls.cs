@@ -56,6 +56,7 @@ namespace MAUserInterface.Mechanisms
         void PopulateControls()
         {
             mainForm.BrowserForm.ClearControlsForNewSimulation();
+            directionTrackBar.Value = (int)(mechanism.L * 500);
             
             // textBox2 sits under "Minimum Value" and textBox1 under "Maximum Value".
             textBox2.Text = mechanism.InputJoint.JointValueMin.ToString();
