@@ -160,6 +160,13 @@ namespace MATests
                     Assert.Equal(Inversion.Second, mech.Inversion);
                     Assert.Equal(0.06, mech.Length1);
                     Assert.Equal(0.2, mech.Length4);
+
+                    // Fourth: the fields move round three places, and an edit keeps them so.
+                    inversion.SelectedItem = Inversion.Fourth;
+                    typeof(ComboBox).GetMethod("OnDropDownClosed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(inversion, new object[] { EventArgs.Empty });
+                    Assert.Equal(new[] { 0.16, 0.2, 0.06, 0.14 }, new[] { mech.Length1, mech.Length2, mech.Length3, mech.Length4 });
+                    ProgramWindow.Find<NumericUpDown>(window, "num3").Value = 0.15m;
+                    Assert.Equal(new[] { 0.16, 0.2, 0.06, 0.15 }, new[] { mech.Length1, mech.Length2, mech.Length3, mech.Length4 });
                 }
             });
         }

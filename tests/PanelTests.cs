@@ -37,6 +37,10 @@ namespace MATests
                     Assert.Equal(120.0, System.Math.Abs(mech.JointsList[1].JointValueList.Last() - mech.JointsList[1].JointValueList.First()), 6);
                     Assert.Equal("360", ProgramWindow.Find<TextBox>(window, "txtInputJointMax").Text);
                     Assert.True(ProgramWindow.Difference(before, ProgramWindow.View(window)) > 500);
+
+                    // A new panel for this mechanism shows its values and keeps them.
+                    window.MechanismForm.ShowPanel(new GenevaMechanismControl(window));
+                    Assert.Equal(new[] { 0.08, 6, 2 }, new[] { mech.Radius, mech.Segments, mech.Rotations });
                 }
             });
         }
@@ -63,6 +67,15 @@ namespace MATests
 
                     ProgramWindow.Find<NumericUpDown>(window, "rotationNumber").Value = 2;
                     Assert.Equal(720.0, mech.InputJoint.JointValueList.Last(), 9);
+
+                    // A new panel for this mechanism shows its teeth, rotations and drive, and keeps them.
+                    window.MechanismForm.ShowPanel(new PlanetaryGearSetControls(window));
+                    Application.DoEvents();
+                    Assert.Equal(new[] { 36.0, 15, 66, 2 }, new[] { mech.teeth_sun, mech.teeth_planet, mech.teeth_ring, mech.Rotations });
+                    Assert.Equal(DriveType.REVERSE, mech.drive_type);
+                    Assert.True(ProgramWindow.Find<RadioButton>(window, "reverseButton").Checked);
+                    Assert.Contains("DRIVE TYPE: Reverse", ProgramWindow.Message(window).Text);
+                    Assert.Equal(2m, ProgramWindow.Find<NumericUpDown>(window, "rotationNumber").Value);
                 }
             });
         }

@@ -160,9 +160,9 @@ namespace MAUserInterface
                     break;
                 case Inversion.Fourth:
                     mechanism.Length1 = (double)num4.Value;
-                    mechanism.Length2 = (double)num3.Value;
+                    mechanism.Length2 = (double)num1.Value;
                     mechanism.Length3 = (double)num2.Value;
-                    mechanism.Length4 = (double)num1.Value;
+                    mechanism.Length4 = (double)num3.Value;
                     mechanism.Length5 = (double)num5.Value;
                     mechanism.Length6 = (double)num6.Value;
                     mechanism.Rotations = (int)rotationNumber.Value;
@@ -205,20 +205,24 @@ namespace MAUserInterface
         }
 
         /// <summary>
-        /// Writes the fields straight to Length1–6 in field order, then checks whether the four-bar
-        /// loop can close.
+        /// Writes the fields to Length1–6, L1–L4 rotated as the selected inversion rotates them,
+        /// then checks whether the four-bar loop can close.
         /// </summary>
         private void UpdateValues()
         {
             // Cleared first so that only a value set during this update counts as Grashof (1).
             // Anything else is reported as non-Grashof.
             mechanism.variable = 0;
+            // Each inversion moves the fields round by its number of places, as
+            // cmbInversion_DropDownClosed does: with Second, Length1 = num2 and Length4 = num1.
+            NumericUpDown[] fields = { num1, num2, num3, num4 };
+            int shift = (int) mechanism.Inversion;
             // A sorted copy is used, so the model lengths keep their order.
             double[] thesides = new double[4];
-            thesides[0] = mechanism.Length1 = (double) num1.Value;
-            thesides[1] = mechanism.Length2 = (double) num2.Value;
-            thesides[2] = mechanism.Length3 = (double) num3.Value;
-            thesides[3] = mechanism.Length4 = (double) num4.Value;
+            thesides[0] = mechanism.Length1 = (double) fields[shift].Value;
+            thesides[1] = mechanism.Length2 = (double) fields[(shift + 1) % 4].Value;
+            thesides[2] = mechanism.Length3 = (double) fields[(shift + 2) % 4].Value;
+            thesides[3] = mechanism.Length4 = (double) fields[(shift + 3) % 4].Value;
             mechanism.Length5 = (double)num5.Value;
             mechanism.Length6 = (double)num6.Value;
             mechanism.Rotations = (int)rotationNumber.Value;

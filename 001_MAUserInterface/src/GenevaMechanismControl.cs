@@ -67,10 +67,12 @@ namespace MAUserInterface
 		private void PopulateControls()
 		{
 			// Assigning Value throws ArgumentOutOfRangeException when the model value lies outside
-			// the control's Minimum..Maximum (0 to 1000 for the radius).
+			// the control's Minimum..Maximum (0 to 1000 for the radius). Each assignment writes all
+			// three inputs back, so the model's values are read before the first one is set.
+			decimal segments = mechanism.Segments, rotations = mechanism.Rotations;
 			numL1.Value = (decimal)mechanism.Radius;
-			numL2.Value = (decimal)mechanism.Segments;
-			numberRotations.Value = (decimal) mechanism.Rotations;
+			numL2.Value = segments;
+			numberRotations.Value = rotations;
 
 			txtInputJointMin.Text = mechanism.InputJoint.JointValueMin.ToString();
 			txtInputJointMax.Text = mechanism.InputJoint.JointValueMax.ToString();

@@ -94,8 +94,8 @@ namespace MAUserInterface
             // With no plots on the chart, this menu item does nothing.
             if (plotCurveDictionary.Count > 0)
             {
-                // Any exception while saving is caught and dropped, so the success message appears
-                // only if writing finished without one.
+                // An exception while saving is shown in place of the success message, which
+                // appears only if writing finished without one. The file is closed either way.
                 try
                 {
                     
@@ -103,14 +103,16 @@ namespace MAUserInterface
 
                     if (saveFileDialog1.ShowDialog() != DialogResult.OK)
                         return;
-                    m_CSVWriter = new StreamWriter(saveFileDialog1.FileName);
-                    WriteCSVtoStream();
-                    m_CSVWriter.Close();
+                    using (m_CSVWriter = new StreamWriter(saveFileDialog1.FileName))
+                    {
+                        WriteCSVtoStream();
+                    }
                     MessageBox.Show("CSV File Saved", " MechAnalyzer FKin ", MessageBoxButtons.OK);
 
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message, " MechAnalyzer FKin ", MessageBoxButtons.OK);
                 }
 
             }

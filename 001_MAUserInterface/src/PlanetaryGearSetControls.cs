@@ -39,9 +39,12 @@ namespace MAUserInterface
 
         private void PopulateControls()
         {
-
+            // The counters guard this panel's first changes, so a new panel starts them again.
+            mechanism.update_index = new int[2];
             this.numL1.Value = (decimal)mechanism.teeth_sun;
             this.numL2.Value = (decimal)mechanism.teeth_planet;
+            // Set after the tooth counts, since its change writes all the spinners back.
+            this.rotationNumber.Value = mechanism.Rotations;
 
             this.mainForm.BrowserForm.ClearControlsForNewSimulation();
 
@@ -130,7 +133,7 @@ namespace MAUserInterface
         {
             // The first change seen for each spinner only bumps its counter, so the value written
             // by PopulateControls does not trigger a recalculation. Every later change does. The
-            // counters live on the mechanism, not on this panel.
+            // counters live on the mechanism, and PopulateControls clears them for each new panel.
             if (mechanism.update_index[0] != 0) { UpdateValues(); }
             else { mechanism.update_index[0]++; }
         }
@@ -196,8 +199,8 @@ namespace MAUserInterface
 
         /// <summary>
         /// This shows the Neutral description because neutralButton starts checked. These strings
-        /// repeat the NEUTRAL case in UpdateValues and must change with it. mechanism.drive_type is
-        /// not set here.
+        /// repeat the NEUTRAL case in UpdateValues and must change with it. The button of the
+        /// mechanism's drive type is checked last, so any other drive replaces this description.
         /// </summary>
         private void PlanetaryGearSetControls_Load(object sender, EventArgs e)
         {
@@ -217,6 +220,11 @@ namespace MAUserInterface
             mainForm.MechanismForm.UpdateOutputMessage(message +
                 "DRIVE TYPE: " + drive_type +
                 "INPUT: " + input + "OUTPUT: " + output + "STATIONARY: " + stationary, Color.Black);            
+
+            // In DriveType order.
+            RadioButton[] driveButtons = { neutralButton, gearReductionButton1, gearReductionButton2, overdriveButton1,
+                                           overdriveButton2, reverseButton, directDriveButton };
+            driveButtons[(int)mechanism.drive_type].Checked = true;
         }
 
         /// <summary> 

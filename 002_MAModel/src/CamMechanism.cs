@@ -473,9 +473,8 @@ namespace MAModel
                             // step but is used only in the branch past 90° + theta2.
                             double alpha = Math.Atan2(2 * length3 * length1 * Math.Cos(q1 - pi/2) - 2 * offset * length3, 2 * length3 * length1 * Math.Sin(q1 - pi / 2) - 2 * height * length3);
                             double q2 = Math.Asin(((radius2 + 0.02) * (radius2 + 0.02) - offset * offset - length1 * length1 - length3 * length3) / (Math.Sqrt(Math.Pow(2 * length3 * length1 * Math.Cos(q1 - pi/2) - 2 * offset * length3, 2) + Math.Pow(2 * length3 * length1 * Math.Sin(q1 - pi / 2) - 2 * height * length3,2)))) - alpha;
-                            // The first test already takes every q1 ≥ 180° − angle. The later
-                            // branches therefore only see q1 in [90° + angle, 180° − angle).
-                            if ((q1 >= 0 && q1 < (pi / 2 + angle)) || q1 >= (pi - angle))
+                            // As in variant 2, the rocker rests outside [90° + angle, 270° − angle).
+                            if ((q1 >= 0 && q1 < (pi / 2 + angle)) || q1 >= (3 * pi / 2 - angle))
                             {
                                 Vector3d trans0 = new Vector3d(0, 0, 0), trans1 = new Vector3d(
                                 -height*1000,

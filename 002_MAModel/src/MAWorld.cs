@@ -167,7 +167,8 @@ namespace MAModel
                     GL.Disable(EnableCap.DepthTest);
                     if (MAGlobalClass.PlayForward)
                     {
-                        for (int i = MAGlobalClass.TraceStartFrame + 1; i <= _frame; i++)
+                        // The first list may be empty or shorter while the second has points.
+                        for (int i = MAGlobalClass.TraceStartFrame + 1; i <= _frame && i < MAGlobalClass.TracePointList.Count; i++)
                         {
                             MAPoints p1 = MAGlobalClass.TracePointList[i - 1];
                             MAPoints p2 = MAGlobalClass.TracePointList[i];
@@ -196,7 +197,7 @@ namespace MAModel
                     }
                     else
                     {
-                        for (int i = MAGlobalClass.TraceStartFrame; i > _frame; i--)
+                        for (int i = MAGlobalClass.TraceStartFrame; i > _frame && i < MAGlobalClass.TracePointList.Count; i--)
                         {
                             MAPoints p1 = MAGlobalClass.TracePointList[i];
                             MAPoints p2 = MAGlobalClass.TracePointList[i - 1];

@@ -253,10 +253,11 @@ namespace MAModel
                 //Calculate theta2 and theta3
                 double r3 = Math.Sqrt((px3 * px3) + (py3 * py3));
                 double theta3 = Math.Atan2(py3, px3);
-                // theta2 and theta4 come from the triangle with sides r1, r2 and r3. Acos gives
-                // NaN for any r3 that cannot close that triangle.
-                double theta2 = Math.Acos((-r1 * r1 + r3 * r3 + r2 * r2) / (2 * r3 * r2)) + theta3;
-                double theta4 = Math.Acos((-r2 * r2 + r3 * r3 + r1 * r1) / (2 * r1 * r3)) - theta3;
+                // theta2 and theta4 come from the triangle with sides r1, r2 and r3. Where r3 is
+                // longer than r1 + r2 the cosines are held at 1, so the two links lie stretched
+                // out towards the point.
+                double theta2 = Math.Acos(Math.Min(1, (-r1 * r1 + r3 * r3 + r2 * r2) / (2 * r3 * r2))) + theta3;
+                double theta4 = Math.Acos(Math.Min(1, (-r2 * r2 + r3 * r3 + r1 * r1) / (2 * r1 * r3))) - theta3;
 
                 //Populate lists of joint 1,2,3 and 4
                 joint1.JointValueList.Add(px3);

@@ -405,11 +405,12 @@ namespace MAModel
                         InputJoint.JointValueMin = 0;
                         InputJoint.JointValueMax = 360;
                     }
-                    else if (length2 < length3)
+                    else if (length2 < length3 || double.IsNaN(theta2))
                     {
-                        // A one-degree margin inside each dead point keeps the Asin argument below
-                        // 1. These limits are set after the list has been traversed, so they
-                        // affect later runs only.
+                        // With no upper dead point, the crank swings over the top to the lower
+                        // dead point on the other side. A one-degree margin inside each dead point
+                        // keeps the Asin argument below 1. These limits are set after the list has
+                        // been traversed, so they affect later runs only.
                         InputJoint.JointValueMin = -theta1+1;   // to avoid sing error - it is really a thin region but necessary
                         InputJoint.JointValueMax = 180+theta1-1;
                     }
