@@ -18,7 +18,7 @@ namespace MAModel
         /// <summary>
         /// Local copy of pi, used for all degree-to-radian conversion and branch limits.
         /// </summary>
-        protected const double pi = 3.141592653589793;
+        protected const double pi = Math.PI;
         // dimensions
         protected double length1, length2, length3, length4, angle, offset, height, radius1 = 0.06, radius2 = 0.03, x1, y1, x2, y2;
 

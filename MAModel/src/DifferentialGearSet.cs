@@ -22,7 +22,7 @@ namespace MAModel
     {
         #region VARIABLES
 
-        protected const double pi = 3.141592653589793;
+        protected const double pi = Math.PI;
 
         protected const int teethPinion = 10;
         protected const int teethRing = 40;

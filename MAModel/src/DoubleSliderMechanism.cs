@@ -539,9 +539,6 @@ namespace MAModel
                     {
                         for (int i = 0; i < inputJoint.JointValueList.Count; i++)
                         {
-                            // Hides the class pi within this loop with the same value.
-                            const double pi = Math.PI;
-
                             double _angle1 = (joint1.JointValueList[i] ) * pi / 180;
                             double _angle2 = _angle1;
 

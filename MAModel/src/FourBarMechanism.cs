@@ -16,7 +16,7 @@ namespace MAModel
     {
         #region VARIABLES
 
-        protected const double pi = 3.141592653589793;
+        protected const double pi = Math.PI;
 
         protected double length1;
         public double Length1 { get { return length1; } set { length1 = value; } }

@@ -8,7 +8,7 @@ namespace MAModel
 {                    
 	public class GearMechanism : MAAssembly
 	{
-        protected const double pi = 3.141592653589793;
+        protected const double pi = Math.PI;
         protected int teeth1;
         protected int teeth2;
         protected int teeth3;

@@ -18,7 +18,7 @@ namespace MAModel
     {
         #region VARIABLES
 
-        protected const double pi = 3.141592653589793;
+        protected const double pi = Math.PI;
 
         /// <summary>
         /// Radius of the circle the driving pin moves on.

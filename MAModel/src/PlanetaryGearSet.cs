@@ -30,7 +30,7 @@ namespace MAModel
     {
         #region VARIABLES
 
-        protected const double pi = 3.141592653589793;
+        protected const double pi = Math.PI;
 
         /// <summary>
         /// Pitch radius of the ring in mm. The sun and planet pitch radii are this scaled by their

@@ -21,7 +21,7 @@ namespace MAModel
         /// <summary>
         /// Local pi, used in every degree-to-radian conversion below (value * pi / 180).
         /// </summary>
-        private const double pi = 3.141592653589793;
+        private const double pi = Math.PI;
 
         #region Parameters of the Mechanism  
         protected double length1;  // length of the main crank

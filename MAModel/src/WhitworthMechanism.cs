@@ -14,7 +14,7 @@ namespace MAModel
     public class WhitworthMechanism : MAAssembly
     {
         //Member Variables
-        const double pi = 3.1415926535897932384626433832795;
+        const double pi = Math.PI;
 
         //Input Parameters
         protected double length1;

@@ -14,7 +14,7 @@ namespace MAModel
         /// Coupler Curve Analysis of the Wiper Mechanism: 
         /// It does not perform position, velocity and acceleration analysis. 
         /// </summary>
-        protected const double pi = 3.1415926535897930;
+        protected const double pi = Math.PI;
         protected Double length1;
         protected Double length2;
         protected Double length3;
