@@ -317,8 +317,7 @@ namespace MAModel
             _link.CoordSysList.Add(coord1);
 
             MACoordSys coord2 = new MACoordSys();
-            Matrix4d coord2Transf = Matrix4d.CreateTranslation(_length, 0, 0);
-            coord2.Transf = coord2Transf;
+            coord2.Transf = Matrix4d.CreateTranslation(_length, 0, 0);
             _link.CoordSysList.Add(coord2);
         }
 
@@ -363,7 +362,7 @@ namespace MAModel
                             // are ≈ 116.6° and ≈ 243.4°.
                             if ((q1 >= 0 && q1 < (pi / 2 + angle)) || q1 >= (3 * pi / 2 - angle))
                             {
-                                Vector3d trans0 = new Vector3d(0, 0, 0), trans1 = new Vector3d(-radius1 * 1000-8, -length1 * 1000, 10), trans3 = new Vector3d(0, 0, 0), trans2 = new Vector3d(0, 0, 0);
+                                Vector3d trans1 = new Vector3d(-radius1 * 1000-8, -length1 * 1000, 10), trans2 = new Vector3d(0, 0, 0);
                                 r1 = Matrix4d.CreateRotationZ(q1);
                                 r1Transf = Matrix4d.CreateTranslation(trans2);
                                 z1 = Matrix4d.CreateTranslation(trans1);
@@ -371,9 +370,9 @@ namespace MAModel
                             }
                             else
                             {
-                                Vector3d trans0 = new Vector3d(0, 0, 0), trans1 = new Vector3d(
+                                Vector3d trans1 = new Vector3d(
                                 -radius2 * 1000 - 8 - length1 * 1000 * Math.Sin(q1 - pi / 2),
-                                -length1 * 1000, 10), trans3 = new Vector3d(0, 0, 0), trans2 = new Vector3d(0, 0, 0);
+                                -length1 * 1000, 10), trans2 = new Vector3d(0, 0, 0);
                                 r1 = Matrix4d.CreateRotationZ(q1);
                                 r1Transf = Matrix4d.CreateTranslation(trans2);
                                 z1 = Matrix4d.CreateTranslation(trans1);
@@ -404,7 +403,7 @@ namespace MAModel
                             {
                                 // The rest position needs |offset| ≤ radius1, otherwise Sqrt
                                 // returns NaN.
-                                Vector3d trans0 = new Vector3d(0, 0, 0), trans1 = new Vector3d(-Math.Sqrt( radius1* radius1 - offset* offset) * 1000 - 17, -length1 * 1000, 10), trans3 = new Vector3d(0, 0, 0), trans2 = new Vector3d(0, 0, 0);
+                                Vector3d trans1 = new Vector3d(-Math.Sqrt( radius1* radius1 - offset* offset) * 1000 - 17, -length1 * 1000, 10), trans2 = new Vector3d(0, 0, 0);
                                 r1 = Matrix4d.CreateRotationZ(q1);
                                 r1Transf = Matrix4d.CreateTranslation(trans2);
                                 z1 = Matrix4d.CreateTranslation(trans1);
@@ -412,7 +411,7 @@ namespace MAModel
                             }
                             else if(q1 >= (pi / 2 + angle) && q1 < (pi / 2 + theta1))
                             {
-                                Vector3d trans0 = new Vector3d(0, 0, 0), trans1, trans3 = new Vector3d(0, 0, 0), trans2 = new Vector3d(0, 0, 0);
+                                Vector3d trans1, trans2 = new Vector3d(0, 0, 0);
                                 // With zero offset, contact runs along the flat tangent face, so
                                 // the distance grows as radius1 / cos of the angle past the
                                 // tangent start. The general branch handles an off-axis follower.
@@ -431,9 +430,9 @@ namespace MAModel
                             }
                             else if (q1 >= (pi / 2 + theta1) && q1 <= (pi / 2 + theta2))
                             {
-                                Vector3d trans0 = new Vector3d(0, 0, 0), trans1 = new Vector3d(
+                                Vector3d trans1 = new Vector3d(
                                 -Math.Sqrt(radius2 * radius2 - (length1 * Math.Cos(q1 - pi / 2) - offset) * (length1 * Math.Cos(q1 - pi / 2) - offset)) *1000 - length1 * 1000 * Math.Sin(q1 - pi / 2) - 17,
-                                -length1 * 1000, 10), trans3 = new Vector3d(0, 0, 0), trans2 = new Vector3d(0, 0, 0);
+                                -length1 * 1000, 10), trans2 = new Vector3d(0, 0, 0);
                                 r1 = Matrix4d.CreateRotationZ(q1);
                                 r1Transf = Matrix4d.CreateTranslation(trans2);
                                 z1 = Matrix4d.CreateTranslation(trans1);
@@ -441,7 +440,7 @@ namespace MAModel
                             }
                             else
                             {
-                                Vector3d trans0 = new Vector3d(0, 0, 0), trans1 = new Vector3d(-radius1 / Math.Cos(-q1 + 3 * pi / 2 - angle) * 1000 - 17, -length1 * 1000, 10), trans3 = new Vector3d(0, 0, 0), trans2 = new Vector3d(0, 0, 0);
+                                Vector3d trans1 = new Vector3d(-radius1 / Math.Cos(-q1 + 3 * pi / 2 - angle) * 1000 - 17, -length1 * 1000, 10), trans2 = new Vector3d(0, 0, 0);
                                 r1 = Matrix4d.CreateRotationZ(q1);
                                 r1Transf = Matrix4d.CreateTranslation(trans2);
                                 z1 = Matrix4d.CreateTranslation(trans1);
@@ -476,9 +475,9 @@ namespace MAModel
                             // As in variant 2, the rocker rests outside [90° + angle, 270° − angle).
                             if ((q1 >= 0 && q1 < (pi / 2 + angle)) || q1 >= (3 * pi / 2 - angle))
                             {
-                                Vector3d trans0 = new Vector3d(0, 0, 0), trans1 = new Vector3d(
+                                Vector3d trans1 = new Vector3d(
                                 -height*1000,
-                                offset*1000, 0), trans3 = new Vector3d(0, 0, 0), trans2 = new Vector3d(0, 0, 0);
+                                offset*1000, 0), trans2 = new Vector3d(0, 0, 0);
                                 r1 = Matrix4d.CreateRotationZ(q1);
                                 r1Transf = Matrix4d.CreateTranslation(trans2);
                                 // At rest, the rocker is tilted by the angle whose sine is (height
@@ -489,7 +488,7 @@ namespace MAModel
                             }
                             else if((q1 >= (pi/2 + angle)) && (q1 < (pi / 2 + theta2)))
                             {
-                                Vector3d trans0 = new Vector3d(0, 0, 0), trans1, trans3 = new Vector3d(0, 0, 0), trans2 = new Vector3d(0, 0, 0);
+                                Vector3d trans1, trans2 = new Vector3d(0, 0, 0);
                                 if (offset == 0)
                                 {
                                     trans1 = new Vector3d(-radius1 / Math.Cos(q1 - pi / 2 - angle) * 1000 - 17, -length1 * 1000, 10);
@@ -506,9 +505,9 @@ namespace MAModel
 
                             else if (q1 >= (pi / 2 + theta2))
                             {
-                                Vector3d trans0 = new Vector3d(0, 0, 0), trans1 = new Vector3d(
+                                Vector3d trans1 = new Vector3d(
                                 -height * 1000,
-                                offset * 1000, 0), trans3 = new Vector3d(0, 0, 0), trans2 = new Vector3d(0, 0, 0);
+                                offset * 1000, 0), trans2 = new Vector3d(0, 0, 0);
                                 r1 = Matrix4d.CreateRotationZ(q1);
                                 r1Transf = Matrix4d.CreateTranslation(trans2);
                                 // The rocker angle follows q2 while its tip rides the small
@@ -519,7 +518,7 @@ namespace MAModel
 
                             else
                             {
-                                Vector3d trans0 = new Vector3d(0, 0, 0), trans1 = new Vector3d(-radius1 / Math.Cos(-q1 + 3 * pi / 2 - angle) * 1000 - 17, -length1 * 1000, 10), trans3 = new Vector3d(0, 0, 0), trans2 = new Vector3d(0, 0, 0);
+                                Vector3d trans1 = new Vector3d(-radius1 / Math.Cos(-q1 + 3 * pi / 2 - angle) * 1000 - 17, -length1 * 1000, 10), trans2 = new Vector3d(0, 0, 0);
                                 r1 = Matrix4d.CreateRotationZ(q1);
                                 r1Transf = Matrix4d.CreateTranslation(trans2);
                                 z1 = Matrix4d.CreateTranslation(trans1);

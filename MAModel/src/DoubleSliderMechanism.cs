@@ -378,13 +378,11 @@ namespace MAModel
             _link.CoordSysList = new List<MACoordSys>();
 
             MACoordSys coord1 = new MACoordSys();
-            Matrix4d coord1_transf = Matrix4d.Identity;
-            coord1.Transf = coord1_transf;
+            coord1.Transf = Matrix4d.Identity;
             _link.CoordSysList.Add(coord1);
 
             MACoordSys coord2 = new MACoordSys();
-            Matrix4d coord2_transf = Matrix4d.CreateTranslation(_length, 0, 0);
-            coord2.Transf = coord2_transf;
+            coord2.Transf = Matrix4d.CreateTranslation(_length, 0, 0);
             _link.CoordSysList.Add(coord2);
         }
 

@@ -242,8 +242,7 @@ namespace MAModel
 
             MACoordSys cs2 = new MACoordSys();
             // Unlike pin2, this coordinate system is offset along local X.
-            Matrix4d transF2 = Matrix4d.CreateTranslation(_length, 0.0, 0.0);
-            cs2.Transf = transF2;
+            cs2.Transf = Matrix4d.CreateTranslation(_length, 0.0, 0.0);
             _link.CoordSysList.Add(cs2);
         }
         #endregion

@@ -229,8 +229,7 @@ namespace MAModel
             //made _length param instead of length because this method can arbitrarily be called with different params 
             MACoordSys axes2 = new MACoordSys();
             // The second axes are offset along X, while the pins are offset along Y.
-            Matrix4d transf2 = Matrix4d.CreateTranslation(_length, 0, 0);
-            axes2.Transf = transf2;
+            axes2.Transf = Matrix4d.CreateTranslation(_length, 0, 0);
             _link.CoordSysList.Add(axes2);
         }
 
@@ -251,7 +250,7 @@ namespace MAModel
             //x4 & y4: Coordinates of the joint of Follower (Link 4) and the Coupler (Link 2)
             //L2,L3,L4: Lengths of Links 2,3,4;
             //L1 Size of Frame Link;
-            double x2 = 0.0, y2 = 0.0, x4 = 0.0, y4 = 0.0, L2 = 0.0, L3 = 0.0, L4 = 0.0, L1 = 0.0;
+            double x2 = 0.0, y2 = 0.0, L2 = 0.0, L3 = 0.0, L4 = 0.0, L1 = 0.0;
             double x3 = 0.0, y3 = 0.0, thetak2 = 0.0, thetak3 = 0.0, thetak5 = 0.0;
 
             // The fixed pivot of link 4 sits at (L1, 0). That is why fourbarx3 and fourbary3 get

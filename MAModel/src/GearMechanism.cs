@@ -149,11 +149,11 @@ namespace MAModel
                     // 175.07 and teeth 36 degrees apart. The extra pi/teeth1 offsets gear 1 by
                     // half a tooth so its teeth face gear 2's gaps at the contact point straight
                     // above.
-                    cylinder.Transf = Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth1) + pi / 2 + pi / (1.0 * teeth1)) * Matrix4d.CreateTranslation(55.0 * teeth1 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth1) + pi / 2 + pi / (1.0 * teeth1)), 55.0 * teeth1 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth1) + pi / 2 + pi / (1.0 * teeth1)), 0);
+                    cylinder.Transf = Matrix4d.CreateRotationZ((2 * pi * i) / teeth1 + pi / 2 + pi / teeth1) * Matrix4d.CreateTranslation(55.0 * teeth1 / pi * Math.Cos((2 * pi * i) / teeth1 + pi / 2 + pi / teeth1), 55.0 * teeth1 / pi * Math.Sin((2 * pi * i) / teeth1 + pi / 2 + pi / teeth1), 0);
                     _link.ShapesList.Add(cylinder);
-                    prism.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth1) + pi / 2 + pi / (1.0 * teeth1)) * Matrix4d.CreateTranslation(55.0 * teeth1 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth1) + pi / 2 + pi / (1.0 * teeth1)), 55.0 * teeth1 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth1) + pi / 2 + pi / (1.0 * teeth1)), 0));
+                    prism.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / teeth1 + pi / 2 + pi / teeth1) * Matrix4d.CreateTranslation(55.0 * teeth1 / pi * Math.Cos((2 * pi * i) / teeth1 + pi / 2 + pi / teeth1), 55.0 * teeth1 / pi * Math.Sin((2 * pi * i) / teeth1 + pi / 2 + pi / teeth1), 0));
                     _link.ShapesList.Add(prism);
-                    cubeTooth.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth1) + pi / 2 + pi / (1.0 * teeth1)) * Matrix4d.CreateTranslation(55.0 * teeth1 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth1) + pi / 2 + pi / (1.0 * teeth1)), 55.0 * teeth1 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth1) + pi / 2 + pi / (1.0 * teeth1)), 0));
+                    cubeTooth.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / teeth1 + pi / 2 + pi / teeth1) * Matrix4d.CreateTranslation(55.0 * teeth1 / pi * Math.Cos((2 * pi * i) / teeth1 + pi / 2 + pi / teeth1), 55.0 * teeth1 / pi * Math.Sin((2 * pi * i) / teeth1 + pi / 2 + pi / teeth1), 0));
                     _link.ShapesList.Add(cubeTooth);
                 }
 
@@ -180,11 +180,11 @@ namespace MAModel
                     // Gear 2 sits above gear 1 and starts at -pi/2, pointing down toward gear 1,
                     // with no half-tooth offset. That offset is what makes its teeth mesh with
                     // gear 1's shifted teeth.
-                    cylinder.Transf = Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth2) - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth2 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth2) - pi / 2), 55.0 * teeth2 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth2) - pi / 2), 0);
+                    cylinder.Transf = Matrix4d.CreateRotationZ((2 * pi * i) / teeth2 - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth2 / pi * Math.Cos((2 * pi * i) / teeth2 - pi / 2), 55.0 * teeth2 / pi * Math.Sin((2 * pi * i) / teeth2 - pi / 2), 0);
                     _link.ShapesList.Add(cylinder);
-                    prism.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth2) - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth2 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth2) - pi / 2), 55.0 * teeth2 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth2) - pi / 2), 0));
+                    prism.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / teeth2 - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth2 / pi * Math.Cos((2 * pi * i) / teeth2 - pi / 2), 55.0 * teeth2 / pi * Math.Sin((2 * pi * i) / teeth2 - pi / 2), 0));
                     _link.ShapesList.Add(prism);
-                    cubeTooth.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth2) - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth2 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth2) - pi / 2), 55.0 * teeth2 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth2) - pi / 2), 0));
+                    cubeTooth.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / teeth2 - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth2 / pi * Math.Cos((2 * pi * i) / teeth2 - pi / 2), 55.0 * teeth2 / pi * Math.Sin((2 * pi * i) / teeth2 - pi / 2), 0));
                     _link.ShapesList.Add(cubeTooth);
                 }
 
@@ -209,19 +209,19 @@ namespace MAModel
                     // and the reverse holds for an even count.
                     if (teeth2 % 2 != 0)
                     {
-                        cylinder.Transf = Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth3) - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth3 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth3) - pi / 2), 55.0 * teeth3 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth3) - pi / 2), 0);
+                        cylinder.Transf = Matrix4d.CreateRotationZ((2 * pi * i) / teeth3 - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth3 / pi * Math.Cos((2 * pi * i) / teeth3 - pi / 2), 55.0 * teeth3 / pi * Math.Sin((2 * pi * i) / teeth3 - pi / 2), 0);
                         _link.ShapesList.Add(cylinder);
-                        prism.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth3) - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth3 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth3) - pi / 2), 55.0 * teeth3 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth3) - pi / 2), 0));
+                        prism.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / teeth3 - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth3 / pi * Math.Cos((2 * pi * i) / teeth3 - pi / 2), 55.0 * teeth3 / pi * Math.Sin((2 * pi * i) / teeth3 - pi / 2), 0));
                         _link.ShapesList.Add(prism);
-                        cubeTooth.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth3) - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth3 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth3) - pi / 2), 55.0 * teeth3 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth3) - pi / 2), 0));
+                        cubeTooth.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / teeth3 - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth3 / pi * Math.Cos((2 * pi * i) / teeth3 - pi / 2), 55.0 * teeth3 / pi * Math.Sin((2 * pi * i) / teeth3 - pi / 2), 0));
                         _link.ShapesList.Add(cubeTooth);
                     }
                     else {
-                        cylinder.Transf = Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth3) - pi / 2 + pi / (1.0 * teeth3)) * Matrix4d.CreateTranslation(55.0 * teeth3 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth3) - pi / 2 + pi / (1.0 * teeth3)), 55.0 * teeth3 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth3) - pi / 2 + pi / (1.0 * teeth3)), 0);
+                        cylinder.Transf = Matrix4d.CreateRotationZ((2 * pi * i) / teeth3 - pi / 2 + pi / teeth3) * Matrix4d.CreateTranslation(55.0 * teeth3 / pi * Math.Cos((2 * pi * i) / teeth3 - pi / 2 + pi / teeth3), 55.0 * teeth3 / pi * Math.Sin((2 * pi * i) / teeth3 - pi / 2 + pi / teeth3), 0);
                         _link.ShapesList.Add(cylinder);
-                        prism.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth3) - pi / 2 + pi / (1.0 * teeth3)) * Matrix4d.CreateTranslation(55.0 * teeth3 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth3) - pi / 2 +pi/(1.0*teeth3)), 55.0 * teeth3 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth3) - pi / 2 + pi / (1.0 * teeth3)), 0));
+                        prism.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / teeth3 - pi / 2 + pi / teeth3) * Matrix4d.CreateTranslation(55.0 * teeth3 / pi * Math.Cos((2 * pi * i) / teeth3 - pi / 2 +pi/teeth3), 55.0 * teeth3 / pi * Math.Sin((2 * pi * i) / teeth3 - pi / 2 + pi / teeth3), 0));
                         _link.ShapesList.Add(prism);
-                        cubeTooth.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth3) - pi / 2 + pi / (1.0 * teeth3)) * Matrix4d.CreateTranslation(55.0 * teeth3 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth3) - pi / 2+pi/(1.0*teeth3)), 55.0 * teeth3 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth3) - pi / 2 + pi / (1.0 * teeth3)), 0));
+                        cubeTooth.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / teeth3 - pi / 2 + pi / teeth3) * Matrix4d.CreateTranslation(55.0 * teeth3 / pi * Math.Cos((2 * pi * i) / teeth3 - pi / 2+pi/teeth3), 55.0 * teeth3 / pi * Math.Sin((2 * pi * i) / teeth3 - pi / 2 + pi / teeth3), 0));
                         _link.ShapesList.Add(cubeTooth);
                     }
                     
@@ -249,38 +249,38 @@ namespace MAModel
                     if (teeth2 % 2 == 0)
                     {
                         if (teeth3 % 2 == 0) {
-                            cylinder.Transf = Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth4) - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth4) - pi / 2), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth4) - pi / 2), 0);
+                            cylinder.Transf = Matrix4d.CreateRotationZ((2 * pi * i) / teeth4 - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / teeth4 - pi / 2), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / teeth4 - pi / 2), 0);
                             _link.ShapesList.Add(cylinder);
-                            prism.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth4) - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth4) - pi / 2), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth4) - pi / 2), 0));
+                            prism.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / teeth4 - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / teeth4 - pi / 2), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / teeth4 - pi / 2), 0));
                             _link.ShapesList.Add(prism);
-                            cubeTooth.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth4) - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth4) - pi / 2), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth4) - pi / 2), 0));
+                            cubeTooth.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / teeth4 - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / teeth4 - pi / 2), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / teeth4 - pi / 2), 0));
                             _link.ShapesList.Add(cubeTooth);
                         }
                         else {
-                            cylinder.Transf = Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth4) - pi / 2 + pi/ (1.0 * teeth4)) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth4) - pi / 2 + pi / (1.0 * teeth4)), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth4) - pi / 2 + pi / (1.0 * teeth4)), 0);
+                            cylinder.Transf = Matrix4d.CreateRotationZ((2 * pi * i) / teeth4 - pi / 2 + pi/ teeth4) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / teeth4 - pi / 2 + pi / teeth4), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / teeth4 - pi / 2 + pi / teeth4), 0);
                             _link.ShapesList.Add(cylinder);
-                            prism.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth4) - pi / 2 + pi/ (1.0 * teeth4)) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth4) - pi / 2 + pi / (1.0 * teeth4)), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth4) - pi / 2 + pi / (1.0 * teeth4)), 0));
+                            prism.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / teeth4 - pi / 2 + pi/ teeth4) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / teeth4 - pi / 2 + pi / teeth4), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / teeth4 - pi / 2 + pi / teeth4), 0));
                             _link.ShapesList.Add(prism);
-                            cubeTooth.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth4) - pi / 2 + pi/ (1.0 * teeth4)) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth4) - pi / 2 + pi / (1.0 * teeth4)), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth4) - pi / 2 + pi / (1.0 * teeth4)), 0));
+                            cubeTooth.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / teeth4 - pi / 2 + pi/ teeth4) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / teeth4 - pi / 2 + pi / teeth4), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / teeth4 - pi / 2 + pi / teeth4), 0));
                             _link.ShapesList.Add(cubeTooth);
                         }
                     }
                     else { 
                         if(teeth3 % 2 != 0)
                         {
-                            cylinder.Transf = Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth4) - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth4) - pi / 2), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth4) - pi / 2), 0);
+                            cylinder.Transf = Matrix4d.CreateRotationZ((2 * pi * i) / teeth4 - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / teeth4 - pi / 2), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / teeth4 - pi / 2), 0);
                             _link.ShapesList.Add(cylinder);
-                            prism.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth4) - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth4) - pi / 2), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth4) - pi / 2), 0));
+                            prism.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / teeth4 - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / teeth4 - pi / 2), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / teeth4 - pi / 2), 0));
                             _link.ShapesList.Add(prism);
-                            cubeTooth.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth4) - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth4) - pi / 2), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth4) - pi / 2), 0));
+                            cubeTooth.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / teeth4 - pi / 2) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / teeth4 - pi / 2), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / teeth4 - pi / 2), 0));
                             _link.ShapesList.Add(cubeTooth);
                         }else
                         {
-                            cylinder.Transf = Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth4) - pi / 2 + pi / (1.0 * teeth4)) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth4) - pi / 2 + pi / (1.0 * teeth4)), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth4) - pi / 2 + pi / (1.0 * teeth4)), 0);
+                            cylinder.Transf = Matrix4d.CreateRotationZ((2 * pi * i) / teeth4 - pi / 2 + pi / teeth4) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / teeth4 - pi / 2 + pi / teeth4), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / teeth4 - pi / 2 + pi / teeth4), 0);
                             _link.ShapesList.Add(cylinder);
-                            prism.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth4) - pi / 2 + pi/ (1.0 * teeth4)) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth4) - pi / 2 + pi / (1.0 * teeth4)), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth4) - pi / 2 + pi / (1.0 * teeth4)), 0));
+                            prism.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / teeth4 - pi / 2 + pi/ teeth4) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / teeth4 - pi / 2 + pi / teeth4), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / teeth4 - pi / 2 + pi / teeth4), 0));
                             _link.ShapesList.Add(prism);
-                            cubeTooth.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / (1.0 * teeth4) - pi / 2 + pi/ (1.0 * teeth4)) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / (1.0 * teeth4) - pi / 2 + pi / (1.0 * teeth4)), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / (1.0 * teeth4) - pi / 2 + pi / (1.0 * teeth4)), 0));
+                            cubeTooth.Transf = (Matrix4d.CreateRotationZ((2 * pi * i) / teeth4 - pi / 2 + pi/ teeth4) * Matrix4d.CreateTranslation(55.0 * teeth4 / pi * Math.Cos((2 * pi * i) / teeth4 - pi / 2 + pi / teeth4), 55.0 * teeth4 / pi * Math.Sin((2 * pi * i) / teeth4 - pi / 2 + pi / teeth4), 0));
                             _link.ShapesList.Add(cubeTooth);
                         }
                     }
@@ -301,8 +301,7 @@ namespace MAModel
 
             MACoordSys coordSys2 = new MACoordSys();
             // Every caller passes 0, so both coordinate systems coincide at the gear centre.
-            Matrix4d matrix2 = Matrix4d.CreateTranslation(_length, 0, 0);
-            coordSys2.Transf = matrix2;
+            coordSys2.Transf = Matrix4d.CreateTranslation(_length, 0, 0);
 
             _link.CoordSysList.Add(coordSys2);
         }

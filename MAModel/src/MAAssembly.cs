@@ -203,11 +203,9 @@ namespace MAModel
             double _phi = _endRotation - _startRotation;
             double _omega = 2 * Math.PI / timeSpan;
             double _rotation;
-            double _time;
 
-            foreach (double _step in timeList)
+            foreach (double _time in timeList)
             {
-                _time = _step;
                 _rotation = _startRotation + _phi / timeSpan * (_time - (Math.Sin(_omega * _time) / _omega));
                 inputJoint.JointValueList.Add(_rotation);
             }
@@ -232,12 +230,12 @@ namespace MAModel
             }
 
             double _phi = _endRotation - _startRotation;
-            double _timeStep = _phi / noOfSteps;
+            double _rotationStep = _phi / noOfSteps;
             double _rotation;
 
             for (int i = 0; i <= noOfSteps; i++)
             {
-                _rotation = _startRotation + i * _timeStep;
+                _rotation = _startRotation + i * _rotationStep;
                 inputJoint.JointValueList.Add(_rotation);
             }
         }
@@ -253,11 +251,10 @@ namespace MAModel
             double _startLocation = inputJoint.JointValueMin;
             double _endLocation = inputJoint.JointValueMax;
             double diffLocation = _endLocation - _startLocation;
-            double _location, _time, _ratio;
+            double _location, _ratio;
             
-            foreach (double _step in timeList)
+            foreach (double _time in timeList)
             {
-                _time = _step;
                 _ratio = _time / timeSpan;
                 _location = _startLocation + diffLocation * (-2 * Math.Pow(_ratio, 3) + 3 * Math.Pow(_ratio, 2));
                 inputJoint.JointValueList.Add(_location);
@@ -276,11 +273,10 @@ namespace MAModel
             double _endLocation = inputJoint.JointValueMax;
             double diffLocation = _endLocation - _startLocation;
             double _omega = Math.PI / timeSpan;
-            double _location, _time;
+            double _location;
 
-            foreach (double _step in timeList)
+            foreach (double _time in timeList)
             {
-                _time = _step;
                 _location = _startLocation + diffLocation * 0.5 * (1 - Math.Cos(_omega * _time));
                 inputJoint.JointValueList.Add(_location);
             }
@@ -297,11 +293,10 @@ namespace MAModel
             double _startLocation = inputJoint.JointValueMin;
             double _endLocation = inputJoint.JointValueMax;
             double diffLocation = _endLocation - _startLocation;
-            double _location, _time, _ratio;
+            double _location, _ratio;
 
-            foreach (double _step in timeList)
+            foreach (double _time in timeList)
             {
-                _time = _step;
                 _ratio = _time / timeSpan;
                 _location = _startLocation + diffLocation * (6 * Math.Pow(_ratio, 5) - 15 * Math.Pow(_ratio, 4) + 10 * Math.Pow(_ratio, 3));
                 inputJoint.JointValueList.Add(_location);

@@ -216,8 +216,7 @@ namespace MAModel
             axes1.Transf = Matrix4d.Identity;
             _link.CoordSysList.Add(axes1);
             MACoordSys axes2 = new MACoordSys();
-            Matrix4d transf2 = Matrix4d.CreateTranslation(_length, 0, 0);
-            axes2.Transf = transf2;
+            axes2.Transf = Matrix4d.CreateTranslation(_length, 0, 0);
             _link.CoordSysList.Add(axes2);
         }
 

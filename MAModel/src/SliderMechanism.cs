@@ -346,8 +346,7 @@ namespace MAModel
             _link.CoordSysList.Add(coordSys1);
 
             MACoordSys coordSys2 = new MACoordSys();
-            Matrix4d xlationFinal = Matrix4d.CreateTranslation(_length, 0, 0);
-            coordSys2.Transf = xlationFinal;
+            coordSys2.Transf = Matrix4d.CreateTranslation(_length, 0, 0);
             _link.CoordSysList.Add(coordSys2);
 
         }

@@ -418,8 +418,7 @@ namespace MAModel
             MACoordSys.Transf = Matrix4d.Identity;
             _link.CoordSysList.Add(MACoordSys);
             MACoordSys = new MACoordSys();
-            Matrix4d mat1 = Matrix4d.CreateTranslation(_length, 0, 0);
-            MACoordSys.Transf = mat1;
+            MACoordSys.Transf = Matrix4d.CreateTranslation(_length, 0, 0);
             _link.CoordSysList.Add(MACoordSys);
            
         }

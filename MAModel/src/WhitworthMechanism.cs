@@ -252,8 +252,7 @@ namespace MAModel
             _coordSys1.Transf = Matrix4d.Identity;
             _link.CoordSysList.Add(_coordSys1);
             MACoordSys _coordSys2 = new MACoordSys();
-            Matrix4d _transf2 = Matrix4d.CreateTranslation(_length, 0.0, 0.0);
-            _coordSys2.Transf = _transf2;
+            _coordSys2.Transf = Matrix4d.CreateTranslation(_length, 0.0, 0.0);
             _link.CoordSysList.Add(_coordSys2);
         }
         /// <summary>

@@ -240,8 +240,7 @@ namespace MAModel
             _link.CoordSysList.Add(CS1);
             MACoordSys CS2 = new MACoordSys(); // for link 'i' to hold joint 'i+1'
             // The far coordinate system sits along x, while the pin shapes are offset along y.
-            Matrix4d transf2 = Matrix4d.CreateTranslation(_length, 0, 0);
-            CS2.Transf = transf2;
+            CS2.Transf = Matrix4d.CreateTranslation(_length, 0, 0);
             _link.CoordSysList.Add(CS2);
         }
         /// <summary>

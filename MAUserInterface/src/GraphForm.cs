@@ -276,9 +276,9 @@ namespace MAUserInterface
 
             int currentFrameValue = MAGlobalClass.ActiveMechanism.CurrentFrame;
             // Converts the frame position to seconds: frame 50 of 200 steps over a 4 s span gives
-            // 1 s. The casts keep integer division from truncating the ratio to 0. If NoOfSteps is
+            // 1 s. The cast keeps integer division from truncating the ratio to 0. If NoOfSteps is
             // 0, the result is infinite or NaN.
-            double timeOfFrame = (double)currentFrameValue / ((double)MAGlobalClass.ActiveMechanism.NoOfSteps) * (MAGlobalClass.ActiveMechanism.TimeSpan);
+            double timeOfFrame = (double)currentFrameValue / MAGlobalClass.ActiveMechanism.NoOfSteps * MAGlobalClass.ActiveMechanism.TimeSpan;
 
             // The line spans the Y scale as it stands now, so it must be drawn after any
             // AxisChange.
