@@ -189,7 +189,7 @@ namespace MAModel
                             case "Link 2":
                                 MALinkShape cylLink = new MALinkShape(2 * 1000 * length1 + 1000 * offset);
                                 MALinkShape cylLinkRotate = new MALinkShape(1000 * (length1 + radius2));
-                                cylLink.Transf = Matrix4d.CreateTranslation(0, 0, 0);
+                                cylLink.Transf = Matrix4d.Identity;
                                 _link.ShapesList.Add(cylLink);
                                 // OpenTK uses row vectors, so the left matrix acts first: the stem
                                 // is rotated 90° about z, then shifted up by length1 + offset.

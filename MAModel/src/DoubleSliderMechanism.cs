@@ -405,8 +405,6 @@ namespace MAModel
         {
             for (int i = 0; i < inputJoint.JointValueList.Count; i++)
             {
-                double _jointvalue1 = inputJoint.JointValueList[i];
-
                 switch(variantType)
                 {
                     default:
@@ -440,7 +438,6 @@ namespace MAModel
             // Trace lists are replaced each run, so older trace points are dropped.
             MAGlobalClass.TracePointList = new List<MAPoints>();
             MAGlobalClass.TracePointList1 = new List<MAPoints>();
-            Matrix4d initial = Matrix4d.Identity;
 
 
             switch (variantType)
@@ -468,8 +465,6 @@ namespace MAModel
                             Vector3d _translateOflink2 = new Vector3d(0, -length1 * 1000 * (Math.Cos(_angle32)), 20);
 
                             Vector3d _translateOflink3 = new Vector3d(-length1 * 1000 * (Math.Sin(_angle32)), 0, 30);
-
-                            Vector3d _translateOflink4 = new Vector3d(0, 0, 10);
 
                             Matrix4d _transformlink1 = Matrix4d.CreateRotationZ(_angle32) * Matrix4d.CreateTranslation(_translateOflink1);
 
@@ -516,8 +511,6 @@ namespace MAModel
 
                             Vector3d _translateOflink3 = new Vector3d(0, length1 * 1000 * (Math.Cos(_angle13)), 30);
 
-                            Vector3d _translateOflink4 = new Vector3d(0, 0, 0);
-
                             Matrix4d _transformlink1 = Matrix4d.CreateRotationZ(_angle13) * Matrix4d.CreateTranslation(_translateOflink1);
                             Matrix4d _transformlink2 = Matrix4d.CreateTranslation(_translateOflink2);
 
@@ -540,16 +533,12 @@ namespace MAModel
                             double _angle1 = (joint1.JointValueList[i] ) * pi / 180;
                             double _angle2 = _angle1;
 
-                            Vector3d _translateOflink1 = new Vector3d(0, 0, 0);
-
                             // Link 2's centre moves on a circle of radius L1/2 at twice the input
                             // angle, centred at y = L1/2 in scaled units; at 0 degrees it sits at
                             // (0, 1000 * L1).
                             Vector3d _translateOflink2 = new Vector3d(-length1/2 * 1000 * (Math.Sin(_angle1*2)), length1/2 * 1000 + ( length1/2 * 1000) * (Math.Cos(_angle1*2)),50);
 
                             Vector3d _translateOflink3 = new Vector3d(0, length1 * 1000, 140);
-
-                            Vector3d _translateOflink4 = new Vector3d(0, 0, 0);
 
                             Matrix4d _transformlink1 = Matrix4d.CreateRotationZ(_angle1);
 

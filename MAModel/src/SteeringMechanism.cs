@@ -376,7 +376,6 @@ namespace MAModel
                             break;
                         case "Link 2":
                             MALinkShape linkShape2 = new MALinkShape(_length);
-                            MALinkShape linkshape21 = new MALinkShape(_length);
                             MACube cube1 = new MACube(20, 20, 40);
                             // The cross piece's length equals the arm's horizontal reach,
                             // length1·cos(angle), in millimetres.

@@ -208,7 +208,7 @@ namespace MAModel
 
                     link1Component1.Transf = Matrix4d.Identity;
                     _link.ShapesList.Add(link1Component1);
-                    link1Component2.Transf = Matrix4d.CreateTranslation(0.0, 0.0, 0.0);
+                    link1Component2.Transf = Matrix4d.Identity;
                     _link.ShapesList.Add(link1Component2);
 
                     pShape3.Transf = Matrix4d.Identity;
