@@ -294,7 +294,7 @@ namespace MAModel
                 {
                     inputJoint.JointValueMin = 0.0;
                     inputJoint.JointValueMax = 360.0;
-                    variable = 1;
+                    inputUnbounded = 1;
                 }
                 else
                 {
@@ -302,7 +302,7 @@ namespace MAModel
                     // toggle position, where the square root in fourbarx3 reaches zero.
                     inputJoint.JointValueMin = -roundup + 1;
                     inputJoint.JointValueMax = roundup - 1;
-                    variable = 1;
+                    inputUnbounded = 1;
                 }
             }
             else
@@ -311,13 +311,13 @@ namespace MAModel
                 {
                     inputJoint.JointValueMin = rounddown + 1;
                     inputJoint.JointValueMax = 360.0 - rounddown - 1;
-                    variable = 1;
+                    inputUnbounded = 1;
                 }
                 else
                 {
                     inputJoint.JointValueMin = rounddown + 1;
                     inputJoint.JointValueMax = roundup - 1;
-                    variable = 0;
+                    inputUnbounded = 0;
                 }
             }
         }

@@ -302,13 +302,13 @@ namespace MAModel
                 {
                     inputJoint.JointValueMin = 0;
                     inputJoint.JointValueMax = 360;
-                    variable = 1;
+                    inputUnbounded = 1;
                 }
                 else
                 {
                     inputJoint.JointValueMin = (-maximum) + 1;
                     inputJoint.JointValueMax = (maximum) - 1;
-                    variable = 1;
+                    inputUnbounded = 1;
                 }
             }
             else
@@ -317,14 +317,14 @@ namespace MAModel
                 {
                     inputJoint.JointValueMin = (minimum) + 1;
                     inputJoint.JointValueMax = 360 - minimum - 1;
-                    variable = 1;
+                    inputUnbounded = 1;
                 }
                 else
                 {
                     inputJoint.JointValueMin = (minimum) + 1;
                     inputJoint.JointValueMax = (maximum) - 1;
-                    // variable is 0 only when both limits exist.
-                    variable = 0;
+                    // inputUnbounded is 0 only when both limits exist.
+                    inputUnbounded = 0;
                 }
             }
         }   // End Method

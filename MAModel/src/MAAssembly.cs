@@ -30,7 +30,10 @@ namespace MAModel
         protected MAJoint inputJoint;
 
         protected MACouplerCurve couplercurve;
-        public int variable;
+        /// <summary>
+        /// 1 when the input's range is not bounded by both dead points, 0 when it is.
+        /// </summary>
+        public int inputUnbounded;
       
 
         /// <summary>

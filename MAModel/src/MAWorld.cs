@@ -38,7 +38,7 @@ namespace MAModel
         public int panX = 100; public int Panx { get { return panX; } set { panX = value; } }
         public int panY = 0; public int Pany { get { return panY; } set { panY = value; } }
 
-        MACone coneX = new MACone(5.0f, 10.0f);
+        MACone cone = new MACone(5.0f, 10.0f);
         #endregion
 
         #region INITIALIZE & RESIZE OPENGLWINDOW
@@ -275,7 +275,7 @@ namespace MAModel
             // tip.
             GL.Rotate(-90, Vector3d.UnitY);
             GL.Translate(0, 0, 20);
-            coneX.Draw();
+            cone.Draw();
             GL.PopMatrix();
 
             GL.PushMatrix();
@@ -288,7 +288,7 @@ namespace MAModel
             GL.End();
             GL.Rotate(-90, Vector3d.UnitX);
             GL.Translate(0, 0, 20);
-            coneX.Draw();
+            cone.Draw();
             GL.PopMatrix();
 
             GL.PushMatrix();
@@ -301,7 +301,7 @@ namespace MAModel
             GL.End();
             GL.Rotate(90, Vector3d.UnitZ);
             GL.Translate(0, 0, 20);
-            coneX.Draw();
+            cone.Draw();
             GL.PopMatrix();
 
             // This translate is undone by the PopMatrix that follows, so it has no effect on the

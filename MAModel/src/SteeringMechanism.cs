@@ -413,12 +413,12 @@ namespace MAModel
             // Every link gets exactly two frames, one at its origin and one _length along X. This
             // happens even when the switch added no shapes.
             _link.CoordSysList = new List<MACoordSys>();
-            MACoordSys MACoordSys = new MACoordSys();
-            MACoordSys.Transf = Matrix4d.Identity;
-            _link.CoordSysList.Add(MACoordSys);
-            MACoordSys = new MACoordSys();
-            MACoordSys.Transf = Matrix4d.CreateTranslation(_length, 0, 0);
-            _link.CoordSysList.Add(MACoordSys);
+            MACoordSys coordSys = new MACoordSys();
+            coordSys.Transf = Matrix4d.Identity;
+            _link.CoordSysList.Add(coordSys);
+            coordSys = new MACoordSys();
+            coordSys.Transf = Matrix4d.CreateTranslation(_length, 0, 0);
+            _link.CoordSysList.Add(coordSys);
            
         }
         /// <summary>

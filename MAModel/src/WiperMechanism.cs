@@ -308,13 +308,13 @@ namespace MAModel
                 {
                     inputJoint.JointValueMin = 0.0;
                     inputJoint.JointValueMax = 360.0;
-                    variable = 1; // overall theta2 is not bounded
+                    inputUnbounded = 1; // overall theta2 is not bounded
                 }
                 else
                 {
                     inputJoint.JointValueMin = -1* thetaMin + 1;
                     inputJoint.JointValueMax = thetaMin - 1;
-                    variable = 1; // overall theta2 is not bounded
+                    inputUnbounded = 1; // overall theta2 is not bounded
                 }
             }
             else
@@ -323,15 +323,15 @@ namespace MAModel
                 {
                     inputJoint.JointValueMin = thetaMax + 1;
                     inputJoint.JointValueMax = 360.0 - thetaMax - 1;
-                    variable = 1; // overall theta2 is not bounded
+                    inputUnbounded = 1; // overall theta2 is not bounded
                 }
                 else
                 {
-                    // Both limits exist, so the crank only swings between them and variable is set
-                    // to 0.
+                    // Both limits exist, so the crank only swings between them and inputUnbounded
+                    // is set to 0.
                     inputJoint.JointValueMin = thetaMax + 1;
                     inputJoint.JointValueMax = thetaMin - 1;
-                    variable = 0; // overall theta2 is bounded
+                    inputUnbounded = 0; // overall theta2 is bounded
                 }
             }
         }

@@ -212,7 +212,7 @@ namespace MAUserInterface
         {
             // Cleared first so that only a value set during this update counts as Grashof (1).
             // Anything else is reported as non-Grashof.
-            mechanism.variable = 0;
+            mechanism.inputUnbounded = 0;
             // Each inversion moves the fields round by its number of places, as
             // cmbInversion_DropDownClosed does: with Second, Length1 = num2 and Length4 = num1.
             NumericUpDown[] fields = { num1, num2, num3, num4 };
@@ -240,7 +240,7 @@ namespace MAUserInterface
                                                                Color.Red);
                 }
                 // Otherwise the loop closes, and the message says whether it is Grashof.
-                else if (mechanism.variable == 1)
+                else if (mechanism.inputUnbounded == 1)
                     mainForm.MechanismForm.UpdateOutputMessage("FOURBAR\nGRASHOF",
                                                                Color.Black);
                 else
@@ -280,10 +280,7 @@ namespace MAUserInterface
             UpdateValues();
         }
 
-        /// <summary>
-        /// Handler for rotationNumber.
-        /// </summary>
-        private void numericUpDown1_ValueChanged(object sender, EventArgs e)
+        private void rotationNumber_ValueChanged(object sender, EventArgs e)
         {
             UpdateValues();
         }
@@ -412,7 +409,7 @@ namespace MAUserInterface
             this.rotationNumber.Name = "rotationNumber";
             this.rotationNumber.Size = new Size(41, 20);
             this.rotationNumber.TabIndex = 4;
-            this.rotationNumber.ValueChanged += new EventHandler(this.numericUpDown1_ValueChanged);
+            this.rotationNumber.ValueChanged += new EventHandler(this.rotationNumber_ValueChanged);
             // 
             // label18
             // 

@@ -109,7 +109,7 @@ namespace MAUserInterface
             UpdateValues();
 		}
 
-        private void EnlargeImage_Click_1(object sender, EventArgs e)
+        private void EnlargeImage_Click(object sender, EventArgs e)
         {
             popup.ShowWindow("Geneva Mechanism");
         }
@@ -220,7 +220,7 @@ namespace MAUserInterface
 			EnlargeImage.Size = new Size(30, 30);
 			EnlargeImage.TabIndex = 50;
 			EnlargeImage.UseVisualStyleBackColor = true;
-			EnlargeImage.Click += new EventHandler(EnlargeImage_Click_1);
+			EnlargeImage.Click += new EventHandler(EnlargeImage_Click);
 			groupBox3.Controls.Add(txtInputJointMax);
 			groupBox3.Controls.Add(txtInputJointMin);
 			groupBox3.Controls.Add(label20);
