@@ -370,13 +370,13 @@ namespace MAModel
                 double angle2 = joint2.JointValueList[i];
                 double angle3 = joint3.JointValueList[i];
 
-                Vector3d transFL_1 = new Vector3d(0.0, 0.0, 10.0);
+                Vector3d transFI_1 = new Vector3d(0.0, 0.0, 10.0);
                 Vector3d transFJ_1 = new Vector3d(-length2 * 1000 * Math.Sin(angle1), (length2 * 1000) * Math.Cos(angle1), 20.0);
                 Vector3d transFK_1 = new Vector3d(0.0, length1 * 1000, 10.0);
 
                 // Each transform rotates the link about its own pivot and then moves it to that
                 // pivot. Z offsets of 10 and 20 layer the links so they do not overlap in depth.
-                transFI = Matrix4d.CreateRotationZ(angle1) * Matrix4d.CreateTranslation(transFL_1);
+                transFI = Matrix4d.CreateRotationZ(angle1) * Matrix4d.CreateTranslation(transFI_1);
                 transFJ = Matrix4d.CreateRotationZ(angle2) * Matrix4d.CreateTranslation(transFJ_1);
                 transFK = Matrix4d.CreateRotationZ(angle3) * Matrix4d.CreateTranslation(transFK_1);
                 // The coupler shares Link 3's pivot and angle, so it moves rigidly with Link 3.

@@ -372,7 +372,7 @@ namespace MAModel
                 double angle2 = joint2.JointValueList[i];
                 double angle3 = joint3.JointValueList[i];
                 double angle5 = joint5.JointValueList[i];
-                Vector3d offsetLength1 = new Vector3d(0, 0, 10);   // Vector offset to anchor link1 to the ground.
+                Vector3d offsetLink1 = new Vector3d(0, 0, 10);   // Vector offset to anchor link1 to the ground.
                 // The crank tip, rotated 90 degrees into the display frame where links are drawn
                 // along +Y: (x, y) maps to (-y, x). The Z offsets only separate the layers.
                 Vector3d offsetLink2 = new Vector3d(-(length2 * 1000) * Math.Sin(angle1), (length2 * 1000) * Math.Cos(angle1), 20);
@@ -383,7 +383,7 @@ namespace MAModel
                 Vector3d offsetLink5 = new Vector3d(0, (length1 * 1000) + Length4 * 1000 * Math.Cos(angle3) + length5 * 1000 * Math.Cos(angle5), -15);
 
 
-                Matrix4d transf2 = Matrix4d.CreateRotationZ(angle1) * Matrix4d.CreateTranslation(offsetLength1);
+                Matrix4d transf2 = Matrix4d.CreateRotationZ(angle1) * Matrix4d.CreateTranslation(offsetLink1);
                 Matrix4d transf3 = Matrix4d.CreateRotationZ(angle2) * Matrix4d.CreateTranslation(offsetLink2);
                 Matrix4d transf4 = Matrix4d.CreateRotationZ(angle3) * Matrix4d.CreateTranslation(offsetLink3);
                 // Link 5 is rotated by the negated angle, so it leans opposite to the sign of

@@ -173,7 +173,7 @@ namespace MAModel
         {
             _link.ShapesList = new List<MAShape>();
 
-            MALinkShape link1Component1;    // declaring as the crank/ connecting rod/ rocker.
+            MALinkShape linkComponent1;    // declaring as the crank/ connecting rod/ rocker.
 
             // Shapes are chosen by part name, so a renamed link draws no shapes and only receives
             // coordinate systems.
@@ -183,12 +183,12 @@ namespace MAModel
                 case "Link 2":      //crank
                 case "Link 3":      // coupling link
                 case "Link 5": 
-                    link1Component1 = new MALinkShape(_length);
+                    linkComponent1 = new MALinkShape(_length);
                     MAPinShape pShape1 = new MAPinShape(10.0, 5.0);
                     MAPinShape pShape2 = new MAPinShape(10.0, 5.0);
 
-                    link1Component1.Transf = Matrix4d.Identity;
-                    _link.ShapesList.Add(link1Component1);
+                    linkComponent1.Transf = Matrix4d.Identity;
+                    _link.ShapesList.Add(linkComponent1);
 
                     pShape1.Transf = Matrix4d.Identity;
                     _link.ShapesList.Add(pShape1);
@@ -198,18 +198,18 @@ namespace MAModel
                     break;
                 case "Link 4": // virtual link 4 joining joint 4 and joint 3
                     // virtual link has two linear shapes
-                    link1Component1 = new MALinkShape(_length);
+                    linkComponent1 = new MALinkShape(_length);
                     // Second segment runs 140 mm in the negative direction from the same origin,
                     // giving link 4 its bent shape.
-                    MALinkShape link1Component2 = new MALinkShape(-140.0);
+                    MALinkShape linkComponent2 = new MALinkShape(-140.0);
                     MAPinShape pShape3 = new MAPinShape(10.0, 5.0);
                     MAPinShape pShape4 = new MAPinShape(10.0, 5.0);
 
 
-                    link1Component1.Transf = Matrix4d.Identity;
-                    _link.ShapesList.Add(link1Component1);
-                    link1Component2.Transf = Matrix4d.Identity;
-                    _link.ShapesList.Add(link1Component2);
+                    linkComponent1.Transf = Matrix4d.Identity;
+                    _link.ShapesList.Add(linkComponent1);
+                    linkComponent2.Transf = Matrix4d.Identity;
+                    _link.ShapesList.Add(linkComponent2);
 
                     pShape3.Transf = Matrix4d.Identity;
                     _link.ShapesList.Add(pShape3);
@@ -217,12 +217,12 @@ namespace MAModel
                     _link.ShapesList.Add(pShape4);
                     break;
                 case "Link 6":
-                    link1Component1 = new MALinkShape(_length);
+                    linkComponent1 = new MALinkShape(_length);
                     MAPinShape pShape5 = new MAPinShape(10.0, 5.0);
                     MAPinShape pShape6 = new MAPinShape(10.0, 5.0);
 
-                    link1Component1.Transf = Matrix4d.Identity;
-                    _link.ShapesList.Add(link1Component1);
+                    linkComponent1.Transf = Matrix4d.Identity;
+                    _link.ShapesList.Add(linkComponent1);
 
                     pShape5.Transf = Matrix4d.Identity;
                     _link.ShapesList.Add(pShape5);
